@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CementTrigger : MonoBehaviour {
+
+	public bool hasFinish;
+	
+}
