@@ -82,7 +82,6 @@ namespace UnityEngine {
 		}
 
 		public static void Frame () {
-			Time.deltaTime = (float)(frame * Time.timeScale);
 			now += frame * Time.timeScale;
 			up = down;
 			down = pressed;

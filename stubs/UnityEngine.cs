@@ -336,9 +336,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float timeScale = 1;
-		public static float deltaTime;
-
-		public static float time { get { return (float)PlayerLoop.now; } }
 	}
 
 	public enum KeyCode { None, Escape, R }
