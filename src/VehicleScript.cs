@@ -33,6 +33,7 @@ public class VehicleScript : MonoBehaviour {
 	void OnEnable ()
 	{
         PlayerPrefs.SetInt("SlectedVehicle", 1);
+        Arrows[0].SetActive(true);
         Arrows[1].SetActive(false);
         Deactivateall();
       	Earning.text = PlayerPrefs.GetInt("TotalEarning").ToString() + "$";

@@ -196,12 +196,14 @@ public class JobTests {
 	[Fact]
 	public void ShowroomNextSavesTheVehicleAndBackGoesToTheMenu () {
 		Showroom();
+		for (int i = 0; i < 4; i++) Send("Vehicle", "RightButtonFun");
 		Send("Vehicle", "Back");
 		Wait(1.5f);
 		Assert.True(Shown("Menu") && !Shown("Vehicle"));
 		PlayerPrefs.SetInt("car1", 1);
 		Send("Canvas", "Play");
 		Wait(1.5f);
+		Assert.True(Shown("RightArrow") && !Shown("LeftArrow"));
 		Send("Vehicle", "RightButtonFun");
 		Send("Vehicle", "Next");
 		Assert.Equal(2, PlayerPrefs.GetInt("SlectedVehicle"));
