@@ -21,7 +21,7 @@ public class PlayerController : MonoBehaviour {
 
 	private GameObject cementAnimated;
 
-	private GameObject colliderClone;
+	private GameObject cementPoint;
 
 	private bool isOver;
 	private bool isCementCar;
@@ -47,15 +47,15 @@ public class PlayerController : MonoBehaviour {
 		int randomIndex = Random.Range(0,stonesToEmitt.Length);
 
 		if(stonesToEmitt.Length > 0 && stonesToEmitt[randomIndex]){
-			GameObject cloneing = Instantiate(stonesToEmitt[randomIndex],throwPointMud.position,Quaternion.identity) as GameObject;
-			cloneing.GetComponent<Rigidbody>().AddForce( ( throwPointMud.forward + new Vector3(0,0.2f,0) ) * forceSpeed,ForceMode.Force);
+			GameObject stone = Instantiate(stonesToEmitt[randomIndex],throwPointMud.position,Quaternion.identity) as GameObject;
+			stone.GetComponent<Rigidbody>().AddForce( ( throwPointMud.forward + new Vector3(0,0.2f,0) ) * forceSpeed,ForceMode.Force);
 		}
 	}
 
 	void Update(){
 
 		if (isOver) {
-			transform.position = colliderClone.transform.position + new Vector3 (0,distanceY, 0);
+			transform.position = cementPoint.transform.position + new Vector3 (0,distanceY, 0);
 			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 
 			if (cementCarBack && isCementCar) {
@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour {
 
 	void OnTriggerEnter (Collider collider) {
 		if (gameObject.tag == "cementcar" && collider.gameObject.tag == "cementpoint" && !collider.GetComponent<CementTrigger>().hasFinish) {
-			colliderClone = collider.gameObject;
+			cementPoint = collider.gameObject;
 			distanceY = transform.position.y - collider.transform.position.y;
 
 						
