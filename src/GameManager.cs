@@ -172,10 +172,10 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1f;
         pausepannel.SetActive(false);
         Loading.SetActive(true);
-        StartCoroutine(wait());
+        StartCoroutine(RestartWait());
     }
 
-    IEnumerator wait()
+    IEnumerator RestartWait()
     {
         yield return new WaitForSeconds(2);
         Loading.SetActive(false);
