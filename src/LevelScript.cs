@@ -50,8 +50,8 @@ public class LevelScript : MonoBehaviour {
 
     private void unlockLevels(int num) {
         for(int i = 0; i < num && i < levelButton.Length; i++){
-            levelButton[i].transform.GetComponent<Image>().color = new Color(255, 255, 255, 1);
-            levelButton[i].GetComponent<Button>().interactable = true;
+            levelButton[i].GetComponent<Image>().color = new Color(255, 255, 255, 1);
+            levelButton[i].interactable = true;
         }
     }
 
